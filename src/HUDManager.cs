@@ -6,6 +6,8 @@ using UnityEngine;
 /// </summary>
 public class HUDManager : HUDManagerBase
 {
+    public static HUDRefs HUDRefs;
+
     public override void OnCoreLoop_Start()
     {
         base.OnCoreLoop_Start();

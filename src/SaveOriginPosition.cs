@@ -38,7 +38,10 @@ public class SaveOriginPosition : MonoBehaviour
             transform.DOKill();
 
             transform.position = m_PositionOrigin;
-            transform.localScale = m_ScaleOrigin;
+            if (SaveScale)
+            {
+                transform.localScale = m_ScaleOrigin;
+            }
         }
     }
 
