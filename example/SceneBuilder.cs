@@ -23,8 +23,6 @@ public static class SceneBuilder
         camera.tag = "MainCamera";
         camera.transform.localPosition = new Vector3(0, 0, -10);
         camera.GetComponent<MKCameraMinWidth>().MinWidth = 3.2f;
-        Screen.width = 1080;
-        Screen.height = 1920;
 
         GameObject background = make("Background", root.transform, 0, 0, typeof(SpriteRenderer), typeof(FillSprite), typeof(ThemeBase));
         background.GetComponent<SpriteRenderer>().sprite = sprite("background", 1024, 1024);
