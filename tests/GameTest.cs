@@ -29,6 +29,8 @@ public abstract class GameTest : IDisposable
         SetStatic(typeof(Levels), "s_SessionLevelsCompleted", 0);
         SetStatic(typeof(Levels), "s_GravityDefault", Vector2.zero);
         StarCollider.Counter = 0;
+        Star.Counter = 0;
+        BallInstantiator.s_BallLives = 0;
         Console.SetOut(m_Output);
     }
 

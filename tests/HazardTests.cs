@@ -95,7 +95,8 @@ public class HazardTests : GameTest
         Assert.Null(Find("Wall"));
         Assert.Equal(-4, Physics2D.gravity.y);
         Assert.Equal(-2.5f, Find("Trigger").transform.localPosition.y, 3);
-        Assert.Contains("ballHitTrigger", Output);
+        Play("touch Trigger");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Output, "ballHitTrigger"));
         Play("press Restart");
         Assert.Equal(-9.81f, Physics2D.gravity.y);
     }
@@ -129,6 +130,9 @@ public class HazardTests : GameTest
     {
         SpriteRenderer decoration = Find<SpriteRenderer>("Decoration");
         Sprite first = decoration.sprite;
+        // The first swap comes within 2 s; the next waits 5 s, so it can't swap back meanwhile.
+        decoration.GetComponent<RandomSprite>().Animation.Delay.Min = 5;
+        decoration.GetComponent<RandomSprite>().Animation.Delay.Max = 5;
 
         Play("wait 2.1");
 
