@@ -406,7 +406,7 @@ namespace UnityEngine
             set { m_LocalPosition = m_Parent == null ? value : value - m_Parent.position; }
         }
 
-        public Transform parent { get { return m_Parent; } set { SetParent(value); } }
+        public Transform parent { get { return m_Parent; } }
         public int childCount { get { return m_Children.Count; } }
 
         public Transform GetChild(int i_Index)

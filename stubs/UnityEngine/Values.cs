@@ -27,9 +27,7 @@ namespace UnityEngine
         }
 
         public static Vector2 operator +(Vector2 i_Left, Vector2 i_Right) { return new Vector2(i_Left.x + i_Right.x, i_Left.y + i_Right.y); }
-        public static Vector2 operator -(Vector2 i_Left, Vector2 i_Right) { return new Vector2(i_Left.x - i_Right.x, i_Left.y - i_Right.y); }
         public static Vector2 operator *(Vector2 i_Vector, float i_Scale) { return new Vector2(i_Vector.x * i_Scale, i_Vector.y * i_Scale); }
-        public static Vector2 operator *(float i_Scale, Vector2 i_Vector) { return i_Vector * i_Scale; }
         public static Vector2 operator /(Vector2 i_Vector, float i_Scale) { return new Vector2(i_Vector.x / i_Scale, i_Vector.y / i_Scale); }
         public static implicit operator Vector3(Vector2 i_Vector) { return new Vector3(i_Vector.x, i_Vector.y, 0); }
         public static implicit operator Vector2(Vector3 i_Vector) { return new Vector2(i_Vector.x, i_Vector.y); }
@@ -64,7 +62,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 i_Left, Vector3 i_Right) { return new Vector3(i_Left.x - i_Right.x, i_Left.y - i_Right.y, i_Left.z - i_Right.z); }
         public static Vector3 operator *(Vector3 i_Vector, float i_Scale) { return new Vector3(i_Vector.x * i_Scale, i_Vector.y * i_Scale, i_Vector.z * i_Scale); }
         public static Vector3 operator *(float i_Scale, Vector3 i_Vector) { return i_Vector * i_Scale; }
-        public static Vector3 operator /(Vector3 i_Vector, float i_Scale) { return new Vector3(i_Vector.x / i_Scale, i_Vector.y / i_Scale, i_Vector.z / i_Scale); }
 
         public override string ToString()
         {
