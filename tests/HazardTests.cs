@@ -48,7 +48,7 @@ public class HazardTests : GameTest
         string callback = ((OnValueChangedAttribute)System.Attribute.GetCustomAttribute(field, typeof(OnValueChangedAttribute))).MethodName;
 
         laser.IsEnabled = false;
-        Host.Call(laser, callback);
+        laser.gameObject.SendMessage(callback, null);
 
         Assert.False(laser.Ray.Collider2D.enabled);
         Assert.Equal(0, laser.Ray.transform.localScale.y);
