@@ -312,14 +312,12 @@ namespace DG.Tweening
             }
         }
 
+        /// <summary>
+        /// A single value tweens as the x of a vector.
+        /// </summary>
         private static Tweener number(UnityEngine.Object i_Target, Func<float> i_Get, Action<float> i_Set, float i_End, float i_Duration)
         {
-            return DOTween.add(new Tweener(i_Duration, isRelative =>
-            {
-                float from = i_Get();
-                float to = isRelative ? from + i_End : i_End;
-                return k => i_Set(from + (to - from) * k);
-            }), i_Target);
+            return vector(i_Target, () => new Vector3(i_Get(), 0, 0), x => i_Set(x.x), new Vector3(i_End, 0, 0), i_Duration);
         }
 
         private static Tweener vector(UnityEngine.Object i_Target, Func<Vector3> i_Get, Action<Vector3> i_Set, Vector3 i_End, float i_Duration)
