@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TMPro;
 
@@ -12,7 +11,7 @@ using TMPro;
 /// </summary>
 public static class SceneBuilder
 {
-    public static GameObject Load()
+    public static void Load()
     {
         GameObject root = new GameObject("Scene");
         root.SetActive(false);
@@ -27,7 +26,6 @@ public static class SceneBuilder
         GameObject background = make("Background", root.transform, 0, 0, typeof(SpriteRenderer), typeof(FillSprite), typeof(ThemeBase));
         background.GetComponent<SpriteRenderer>().sprite = sprite("background", 1024, 1024);
         themes(background.GetComponent<ThemeBase>());
-        make("EventSystem", root.transform, 0, 0, typeof(EventSystem));
 
         // The managers, one object each, named as their class.
         GameObject managers = make("Managers", root.transform, 0, 0);
@@ -251,7 +249,6 @@ public static class SceneBuilder
         content.LevelSelectItemPrefab = item.gameObject;
 
         root.SetActive(true);
-        return root;
     }
 
     private static GameObject make(string i_Name, Transform i_Parent, float i_X, float i_Y, params Type[] i_Components)
@@ -271,7 +268,7 @@ public static class SceneBuilder
 
     private static Sprite sprite(string i_Name, float i_Width, float i_Height)
     {
-        return new Sprite { name = i_Name, rect = new Rect(0, 0, i_Width, i_Height) };
+        return new Sprite { name = i_Name, rect = new Rect { width = i_Width, height = i_Height } };
     }
 
     private static MKAudioManagerSetting.SoundData sound(string i_Name, string i_Tag)

@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class HUDManager : HUDManagerBase
 {
-    public static HUDRefs HUDRefs;
-
     public override void OnCoreLoop_Start()
     {
         base.OnCoreLoop_Start();

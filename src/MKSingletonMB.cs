@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Instance is the scene's T, or a new one on a new GameObject when the scene has none.
+/// Instance is the scene's T.
 /// </summary>
 public class MKSingletonMB<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -14,10 +14,6 @@ public class MKSingletonMB<T> : MonoBehaviour where T : MonoBehaviour
             if (s_Instance == null)
             {
                 s_Instance = FindObjectOfType<T>();
-                if (s_Instance == null)
-                {
-                    s_Instance = new GameObject(typeof(T).Name).AddComponent<T>();
-                }
             }
             return s_Instance;
         }

@@ -34,10 +34,9 @@ public class StartTests : GameTest
     {
         Load();
 
-        Assert.Same(Find<HUDRefs>("HUDRefs"), HUDManager.HUDRefs);
         Assert.Equal(new[] { 240, 720, 1440, 2880 }, Find<NotificationsManager>("NotificationsManager").Scheduled.Select(x => x.Minutes));
         int reminders = Output.IndexOf("[notifications] in 2880");
-        int coreLoop = Output.IndexOf("HUDManager: core loop started");
+        int coreLoop = Output.IndexOf("HUDManager: core loop started, HUD under HUD");
         int gameStart = Output.IndexOf("LevelManager : OnGame_Start");
         Assert.True(reminders >= 0 && reminders < coreLoop && coreLoop < gameStart);
     }

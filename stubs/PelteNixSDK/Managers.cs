@@ -69,11 +69,16 @@ namespace PelteNixSDK
         }
     }
 
+    /// <summary>
+    /// Reads the HUD's references from the static slot that HUDRefs fills during init.
+    /// </summary>
     public class HUDManagerBase : LifeCycleAttacher
     {
+        public static HUDRefs HUDRefs;
+
         public virtual void OnCoreLoop_Start()
         {
-            Console.WriteLine("[sdk] {0}: core loop started", name);
+            Console.WriteLine("[sdk] {0}: core loop started, HUD under {1}", name, HUDRefs.HUDParent.name);
         }
     }
 
@@ -137,7 +142,7 @@ namespace PelteNixSDK
     }
 
     /// <summary>
-    /// Billing: nothing calls it, and nothing here is ever paid for.
+    /// Billing's base: empty, as nothing calls it.
     /// </summary>
     public class iAPManagerBase : LifeCycleAttacher
     {

@@ -211,19 +211,6 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform current = transform; current != null; current = current.parent)
-            {
-                T found = current.gameObject.GetComponent<T>();
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return default(T);
-        }
-
         public void SetActive(bool i_Value)
         {
             if (m_ActiveSelf != i_Value)
@@ -231,11 +218,6 @@ namespace UnityEngine
                 m_ActiveSelf = i_Value;
                 Host.Refresh(this);
             }
-        }
-
-        public bool CompareTag(string i_Tag)
-        {
-            return tag == i_Tag;
         }
 
         public static GameObject Find(string i_Name)
@@ -276,7 +258,7 @@ namespace UnityEngine
 
         public bool CompareTag(string i_Tag)
         {
-            return m_GameObject.CompareTag(i_Tag);
+            return tag == i_Tag;
         }
 
         public T GetComponent<T>()
@@ -296,7 +278,15 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>()
         {
-            return m_GameObject.GetComponentInParent<T>();
+            for (Transform current = transform; current != null; current = current.parent)
+            {
+                T found = current.GetComponent<T>();
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return default(T);
         }
     }
 
@@ -438,14 +428,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// The scripts only rotate in world space.
+        /// </summary>
         public void Rotate(Vector3 i_Eulers, Space i_RelativeTo)
         {
-            m_LocalRotation = i_RelativeTo == Space.World ? Quaternion.Euler(i_Eulers) * m_LocalRotation : m_LocalRotation * Quaternion.Euler(i_Eulers);
+            m_LocalRotation = Quaternion.Euler(i_Eulers) * m_LocalRotation;
         }
     }
 
     /// <summary>
-    /// anchoredPosition is the x and y of localPosition; rect is centred, sized by sizeDelta.
+    /// anchoredPosition is the x and y of localPosition; rect is sized by sizeDelta.
     /// </summary>
     public class RectTransform : Transform
     {
@@ -459,6 +452,6 @@ namespace UnityEngine
             set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
-        public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
+        public Rect rect { get { return new Rect { width = sizeDelta.x, height = sizeDelta.y }; } }
     }
 }

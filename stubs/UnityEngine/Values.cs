@@ -56,7 +56,6 @@ namespace UnityEngine
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
         public static Vector3 operator +(Vector3 i_Left, Vector3 i_Right) { return new Vector3(i_Left.x + i_Right.x, i_Left.y + i_Right.y, i_Left.z + i_Right.z); }
         public static Vector3 operator -(Vector3 i_Left, Vector3 i_Right) { return new Vector3(i_Left.x - i_Right.x, i_Left.y - i_Right.y, i_Left.z - i_Right.z); }
@@ -122,13 +121,13 @@ namespace UnityEngine
             return (float)((i_Radians * 180 / Math.PI % 360 + 360) % 360);
         }
 
-        public static Quaternion operator *(Quaternion a, Quaternion b)
+        public static Quaternion operator *(Quaternion i_Left, Quaternion i_Right)
         {
             return new Quaternion(
-                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-                a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
-                a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
-                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+                i_Left.w * i_Right.x + i_Left.x * i_Right.w + i_Left.y * i_Right.z - i_Left.z * i_Right.y,
+                i_Left.w * i_Right.y - i_Left.x * i_Right.z + i_Left.y * i_Right.w + i_Left.z * i_Right.x,
+                i_Left.w * i_Right.z + i_Left.x * i_Right.y - i_Left.y * i_Right.x + i_Left.z * i_Right.w,
+                i_Left.w * i_Right.w - i_Left.x * i_Right.x - i_Left.y * i_Right.y - i_Left.z * i_Right.z);
         }
 
         public static Vector3 operator *(Quaternion i_Rotation, Vector3 i_Vector)
@@ -138,9 +137,9 @@ namespace UnityEngine
             return i_Vector + twice * i_Rotation.w + cross(axis, twice);
         }
 
-        private static Vector3 cross(Vector3 a, Vector3 b)
+        private static Vector3 cross(Vector3 i_Left, Vector3 i_Right)
         {
-            return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+            return new Vector3(i_Left.y * i_Right.z - i_Left.z * i_Right.y, i_Left.z * i_Right.x - i_Left.x * i_Right.z, i_Left.x * i_Right.y - i_Left.y * i_Right.x);
         }
     }
 
@@ -164,26 +163,18 @@ namespace UnityEngine
         public static Color white { get { return new Color(1, 1, 1); } }
     }
 
+    /// <summary>
+    /// Only its size is read.
+    /// </summary>
     public struct Rect
     {
-        public float x;
-        public float y;
         public float width;
         public float height;
-
-        public Rect(float i_X, float i_Y, float i_Width, float i_Height)
-        {
-            x = i_X;
-            y = i_Y;
-            width = i_Width;
-            height = i_Height;
-        }
     }
 
     public enum Space
     {
-        World,
-        Self
+        World
     }
 
     public static class Mathf
@@ -220,12 +211,12 @@ namespace UnityEngine
         internal static double s_Time;
 
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)s_Time; } }
         public static int frameCount { get; internal set; }
     }
 
     /// <summary>
-    /// The device's screen and finger: the host sets them.
+    /// The device's screen, a 1080 x 1920 portrait that a test may turn, and its finger, which
+    /// the host sets at a tap.
     /// </summary>
     public static class Screen
     {
