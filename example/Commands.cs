@@ -1,16 +1,18 @@
 using System;
 using System.Globalization;
+using System.Reflection;
+using Sirenix.OdinInspector;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The player's input and the screen, as the host plays them: each command is followed by one
-/// frame at 60 frames a second of game time.
+/// The player's input, the designer's inspector and the screen, as the host plays them: each
+/// command is followed by one frame at 60 frames a second of game time.
 /// </summary>
 public static class Commands
 {
     public const float k_FrameTime = 1f / 60;
-    public const string k_Usage = "usage: tap X Y | touch NAME | press NAME | wait SECONDS | show";
+    public const string k_Usage = "usage: tap X Y | touch NAME | press NAME | inspect NAME MEMBER [VALUE] | wait SECONDS | show";
 
     /// <summary>
     /// Runs one command line and then one frame; anything unknown prints the usage.
@@ -31,6 +33,9 @@ public static class Commands
                 break;
             case "press" when argument != "":
                 press(argument);
+                break;
+            case "inspect" when point.Length == 2 || point.Length == 3:
+                inspect(point[0], point[1], point.Length == 3 ? point[2] : null);
                 break;
             case "wait" when float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
                 for (int i = 0; i < Math.Round(seconds / k_FrameTime); i++)
@@ -64,6 +69,59 @@ public static class Commands
             return;
         }
         button.onClick.Invoke();
+    }
+
+    /// <summary>
+    /// The designer's part, on a script of the object: a press of the inspector button MEMBER, or
+    /// with a value a change of the field MEMBER, then the method its OnValueChanged names.
+    /// </summary>
+    private static void inspect(string i_Name, string i_Member, string i_Value)
+    {
+        const BindingFlags k_Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        GameObject target = GameObject.Find(i_Name);
+        MonoBehaviour[] scripts = target != null ? target.GetComponentsInChildren<MonoBehaviour>() : new MonoBehaviour[0];
+        foreach (MonoBehaviour script in Array.FindAll(scripts, x => x.gameObject == target))
+        {
+            Type type = script.GetType();
+            MethodInfo button = type.GetMethod(i_Member, k_Flags, Type.EmptyTypes);
+            FieldInfo field = type.GetField(i_Member);
+            object value = field != null && i_Value != null ? parse(i_Value, field.FieldType) : null;
+            if (i_Value == null && button != null && button.IsDefined(typeof(ButtonAttribute), true))
+            {
+                button.Invoke(script, null);
+                return;
+            }
+            if (value != null)
+            {
+                field.SetValue(script, value);
+                OnValueChangedAttribute changed = field.GetCustomAttribute<OnValueChangedAttribute>();
+                if (changed != null)
+                {
+                    type.GetMethod(changed.MethodName, k_Flags, Type.EmptyTypes).Invoke(script, null);
+                }
+                return;
+            }
+        }
+        Console.WriteLine("no {0} on an active {1}", i_Value == null ? "inspector button " + i_Member : "field " + i_Member + " that takes " + i_Value, i_Name);
+    }
+
+    /// <summary>
+    /// A bool, a number or an enum's name, else null.
+    /// </summary>
+    private static object parse(string i_Value, Type i_Type)
+    {
+        if (i_Type.IsEnum)
+        {
+            return Enum.TryParse(i_Type, i_Value, out object named) && Enum.IsDefined(i_Type, named) ? named : null;
+        }
+        try
+        {
+            return i_Type.IsPrimitive ? Convert.ChangeType(i_Value, i_Type, CultureInfo.InvariantCulture) : null;
+        }
+        catch (Exception exception) when (exception is FormatException || exception is OverflowException)
+        {
+            return null;
+        }
     }
 
     /// <summary>
@@ -108,12 +166,29 @@ public static class Commands
         SpriteRenderer spriteRenderer = i_Transform.GetComponent<SpriteRenderer>();
         Image image = i_Transform.GetComponent<Image>();
         Rigidbody2D body = i_Transform.GetComponent<Rigidbody2D>();
+        Animator animator = i_Transform.GetComponent<Animator>();
+        Canvas canvas = i_Transform.GetComponent<Canvas>();
+        Camera camera = i_Transform.GetComponent<Camera>();
+        Collider2D collider = i_Transform.GetComponent<Collider2D>();
         Sprite sprite = image != null ? image.sprite : spriteRenderer != null ? spriteRenderer.sprite : null;
+        float alpha = image != null ? image.color.a : spriteRenderer != null ? spriteRenderer.color.a : 1;
+        float rotation = i_Transform.rotation.eulerAngles.z;
         Vector3 scale = i_Transform.localScale;
+        line += rotation != 0 ? string.Format(" rotation {0:F2}", rotation) : "";
         line += text != null ? " text \"" + text.text + "\"" : "";
         line += sprite != null ? " sprite " + sprite.name : "";
+        line += alpha < 1 ? string.Format(" alpha {0:F2}", alpha) : "";
         line += scale.x != 1 || scale.y != 1 || scale.z != 1 ? " scale " + scale : "";
-        line += body != null ? " velocity " + body.velocity : "";
+        line += i_Transform is RectTransform rectTransform && rectTransform.sizeDelta.SqrMagnitude() != 0 ? " size " + rectTransform.sizeDelta : "";
+        line += body != null ? " velocity " + body.velocity + " mass " + body.mass : "";
+        line += body != null && body.sharedMaterial != null ? " material " + body.sharedMaterial.name : "";
+        line += collider != null && !collider.enabled ? " collider off" : "";
+        line += canvas != null ? " camera " + (canvas.worldCamera != null ? canvas.worldCamera.name : "none") : "";
+        line += camera != null ? string.Format(" orthographic size {0:F2}", camera.orthographicSize) : "";
+        foreach (AnimatorControllerParameter parameter in animator != null ? animator.parameters : new AnimatorControllerParameter[0])
+        {
+            line += " " + parameter.name + " " + animator.GetBool(parameter.name);
+        }
         Console.WriteLine(line);
         for (int i = 0; i < i_Transform.childCount; i++)
         {

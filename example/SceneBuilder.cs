@@ -73,6 +73,12 @@ public static class SceneBuilder
             cookie.ThingMark.DelayToSpawn.Max = 1;
             cookie.ThingMark.DeltaPos = new Vector3(0, -0.3f, 0);
         }
+        // Star2 moves out of Finger2's area and back.
+        TweenMove starMove = level1Stars[1].AddComponent<TweenMove>();
+        starMove.Position = new Vector3(3, -1, 0);
+        starMove.Duration = 1;
+        starMove.IsSetLoops = true;
+        starMove.IsOnEnable = true;
         HelpLevel help1 = make("Help", level1.transform, 0, 0, typeof(HelpLevel)).GetComponent<HelpLevel>();
         TweenScale tweenScale = finger("Finger1", help1, 0.5f, 0, -1, 2, typeof(HelpStepTime), typeof(TweenScale)).GetComponent<TweenScale>();
         tweenScale.GetComponent<HelpStepTime>().Step01 = 0.5f;
@@ -124,8 +130,16 @@ public static class SceneBuilder
         teleportIn.NextTeleport = teleportOut;
         teleportIn.TeleportVelocityKof = 1.5f;
         teleportOut.transform.rotation = Quaternion.Euler(0, 0, -90);
-        collider(teleportIn.gameObject, true);
-        collider(teleportOut.gameObject, true);
+        Teleport teleportLeft = make("TeleportLeft", level2.transform, -2, -1, typeof(Teleport)).GetComponent<Teleport>();
+        Teleport teleportRight = make("TeleportRight", level2.transform, 2, -1, typeof(Teleport)).GetComponent<Teleport>();
+        teleportLeft.NextTeleport = teleportRight;
+        teleportRight.NextTeleport = teleportLeft;
+        teleportLeft.TeleportVelocityKof = 1;
+        teleportRight.TeleportVelocityKof = 1;
+        foreach (Teleport teleport in new[] { teleportIn, teleportOut, teleportLeft, teleportRight })
+        {
+            collider(teleport.gameObject, true);
+        }
         collider(make("Spring", level2.transform, 0, -1, typeof(TriggerSpring)), true).GetComponent<TriggerSpring>().velocity = 8;
         Trigger trigger = collider(make("Trigger", level2.transform, -1, -2, typeof(Trigger)), true).GetComponent<Trigger>();
         trigger.GameObjectsToHide.Add(collider(make("Wall", level2.transform, -1, -3), false).gameObject);
@@ -162,7 +176,8 @@ public static class SceneBuilder
         ballInstantiator.Levels = levels;
         ballInstantiator.UpZone.UpZone = make("UpZone", ballInstantiator.transform, 0, 4, typeof(RectTransform)).GetComponent<RectTransform>();
         ballInstantiator.UpZone.UpZoneDown = make("UpZoneDown", ballInstantiator.transform, 0, 3, typeof(RectTransform)).GetComponent<RectTransform>();
-        button("TapArea", game.transform, 0, 0, ballInstantiator, nameof(BallInstantiator.OnMouseClick)).GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 1920);
+        Button tapArea = button("TapArea", game.transform, 0, 0, ballInstantiator, nameof(BallInstantiator.OnMouseClick));
+        tapArea.GetComponent<RectTransform>().sizeDelta = new Vector2(1080, 1920);
 
         GameObject hud = make("HUD", game.transform, 0, 0, typeof(RectTransform), typeof(Canvas), typeof(CanvasCameraSetter));
         managers.GetComponentInChildren<HUDRefs>(true).HUDParent = hud.transform;
@@ -193,16 +208,16 @@ public static class SceneBuilder
         starsPanel.StarLevelProgress03 = markers[2];
         starsPanel.CatIcon = image("CatIcon", starsPanel.transform, -3, 0, "cat").transform;
         starsPanel.CatIcon.gameObject.AddComponent<SaveOriginPosition>();
-        scriptButton<RestartLevelButton>("Restart", hud.transform, 2.5f, 5.3f, nameof(RestartLevelButton.DownRestartLevel));
+        RestartLevelButton restart = scriptButton<RestartLevelButton>("Restart", hud.transform, 2.5f, 5.3f, nameof(RestartLevelButton.DownRestartLevel));
         HintButton hint = scriptButton<HintButton>("Hint", hud.transform, 2, 5.3f, nameof(HintButton.DownHint));
         SkipLevelButton skip = scriptButton<SkipLevelButton>("Skip", hud.transform, 1.5f, 5.3f, nameof(SkipLevelButton.DownSkip));
-        levels.RateUs.HideGOs.AddRange(new[] { hint.gameObject, skip.gameObject });
+        levels.RateUs.HideGOs.AddRange(new[] { tapArea.gameObject, restart.gameObject, hint.gameObject, skip.gameObject });
         scriptButton<GotoLevelsSelect>("Menu", hud.transform, 1, 5.3f, nameof(GotoLevelsSelect.Down));
         audioButton<ButtonMusic>("Music", hud.transform, -1, -5.3f, "music");
         audioButton<ButtonSound>("Sound", hud.transform, 1, -5.3f, "sound");
         image("HelpUI", hud.transform, 0, 0, "helpOverlay").gameObject.AddComponent<HelpUI>();
 
-        GameObject win = make("Win", game.transform, 0, 0, typeof(RectTransform), typeof(Canvas));
+        GameObject win = make("Win", game.transform, 0, 0, typeof(RectTransform), typeof(Canvas), typeof(CanvasCameraSetter));
         win.SetActive(false);
         CanvasGameWin canvasGameWin = win.AddComponent<CanvasGameWin>();
         canvasGameWin.Levels = levels;
@@ -218,7 +233,7 @@ public static class SceneBuilder
         canvasGameWin.TryAgainButton = button("TryAgain", win.transform, -1, -2, levels, nameof(Levels.TryAgainLevel)).gameObject;
         levels.Canvases.LevelWin = win;
 
-        GameObject failed = make("Failed", game.transform, 0, 0, typeof(RectTransform), typeof(Canvas));
+        GameObject failed = make("Failed", game.transform, 0, 0, typeof(RectTransform), typeof(Canvas), typeof(CanvasCameraSetter));
         failed.SetActive(false);
         failed.AddComponent<CanvasGameFailed>();
         button("FailedTryAgain", failed.transform, -1, -2, levels, nameof(Levels.TryAgainLevel));
@@ -328,6 +343,7 @@ public static class SceneBuilder
     {
         i_Theme.Theme01 = make("Theme01", i_Theme.transform, 0, 0);
         i_Theme.Theme02 = make("Theme02", i_Theme.transform, 0, 0);
+        i_Theme.Theme02.SetActive(false);
     }
 
     /// <summary>

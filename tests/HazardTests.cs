@@ -1,4 +1,3 @@
-using Sirenix.OdinInspector;
 using UnityEngine;
 using Xunit;
 
@@ -43,15 +42,15 @@ public class HazardTests : GameTest
     [Fact]
     public void LaserAppliesAnInspectorChangeAtOnce()
     {
-        Laser laser = Find<Laser>("Laser");
-        System.Reflection.FieldInfo field = typeof(Laser).GetField(nameof(Laser.IsEnabled));
-        string callback = ((OnValueChangedAttribute)System.Attribute.GetCustomAttribute(field, typeof(OnValueChangedAttribute))).MethodName;
+        LaserRay ray = Find<LaserRay>("LaserRay");
 
-        laser.IsEnabled = false;
-        laser.gameObject.SendMessage(callback, null);
+        Play("inspect Laser IsEnabled false");
+        Assert.False(ray.Collider2D.enabled);
+        Assert.Equal(0, ray.transform.localScale.y);
+        Play("inspect Laser IsEnabled true");
 
-        Assert.False(laser.Ray.Collider2D.enabled);
-        Assert.Equal(0, laser.Ray.transform.localScale.y);
+        Assert.True(ray.Collider2D.enabled);
+        Assert.InRange(ray.transform.localScale.y, 0.95f, 1);
     }
 
     [Fact]
@@ -71,22 +70,22 @@ public class HazardTests : GameTest
     [Fact]
     public void TeleportIgnoresAnArrivalOnceAndAnExitSendsNothing()
     {
-        Teleport teleportOut = Find<Teleport>("TeleportOut");
-        Play("tap 540 1000", "touch TeleportIn", "touch TeleportOut");
-        Assert.Empty(teleportOut.IgnoreIds);
-        teleportOut.NextTeleport = Find<Teleport>("TeleportIn");
-        Play("touch TeleportIn", "touch TeleportOut");
-        Assert.InRange(NewestBall().transform.position.x, 1f, 1.3f);
+        Play("tap 540 1000", "touch TeleportLeft", "touch TeleportRight");
+        Assert.Equal(2, NewestBall().transform.position.x, 1);
+        Play("touch TeleportRight");
+        Assert.Equal(-2, NewestBall().transform.position.x, 1);
 
-        Play("touch TeleportOut");
-        Assert.Equal(-1, NewestBall().transform.position.x, 1);
+        Play("touch TeleportIn", "touch TeleportOut", "touch TeleportOut");
+        Assert.InRange(NewestBall().transform.position.x, 1f, 1.2f);
     }
 
     [Fact]
     public void SpringLaunchesAndTriggerHidesSetsGravityAndSinks()
     {
         Transform spring = Find("Spring").transform;
-        Play("tap 540 1000", "touch Spring", "wait 0.1");
+        Play("tap 540 1000", "touch Spring");
+        Assert.Equal(8, NewestBall().GetComponent<Rigidbody2D>().velocity.y, 0);
+        Play("wait 0.1");
         Assert.True(spring.localPosition.y < -1);
         Play("wait 0.3");
         Assert.Equal(-1, spring.localPosition.y, 3);
@@ -99,14 +98,6 @@ public class HazardTests : GameTest
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(Output, "ballHitTrigger"));
         Play("press Restart");
         Assert.Equal(-9.81f, Physics2D.gravity.y);
-    }
-
-    [Fact]
-    public void SpringSetsTheVelocityAlongItsUp()
-    {
-        Play("tap 540 1000", "touch Spring");
-
-        Assert.Equal(8, NewestBall().GetComponent<Rigidbody2D>().velocity.y, 0);
     }
 
     [Fact]

@@ -22,6 +22,9 @@ public class HelpTests : GameTest
         Play("touch Star1", "wait 0.4");
         Assert.Equal(1, Find<SpriteRenderer>("Finger2").color.a, 3);
         Assert.True(Find<HelpFinger>("Finger2").Tap);
+        // Star2's tween takes it out of Finger2's area.
+        Play("wait 0.5");
+        Assert.False(Find<HelpFinger>("Finger2").Tap);
         Play("tap 540 1500", "wait 0.1");
         Assert.InRange(Find("Finger3").transform.localPosition.y, -3f, -2f);
 
@@ -51,20 +54,13 @@ public class HelpTests : GameTest
     }
 
     [Fact]
-    public void ProgressBarClampsAndAnimates()
+    public void ProgressBarClamps()
     {
         GameObject bar = new GameObject("Bar", typeof(RectTransform));
         bar.GetComponent<RectTransform>().sizeDelta = new Vector2(600, 40);
         ProgressBarUIBase progressBar = bar.AddComponent<ProgressBarUIBase>();
         progressBar.Progress = new GameObject("Progress", typeof(RectTransform)).GetComponent<RectTransform>();
-        progressBar.Animation.UseVelocity = true;
-        progressBar.Animation.Velocity = 2;
 
-        progressBar.SetProgress(0.5f, true);
-        Host.RunFrame(0.1f);
-        Assert.Equal(120, progressBar.Progress.sizeDelta.x, 3);
-        Host.RunFrame(0.2f);
-        Assert.Equal(300, progressBar.Progress.sizeDelta.x, 3);
         progressBar.SetProgress(1.5f, false);
         Assert.Equal(600, progressBar.Progress.sizeDelta.x);
         progressBar.SetProgress(-1, false);

@@ -23,21 +23,19 @@ public class SoundTests : GameTest
     }
 
     [Fact]
-    public void SoundsPlayByNameOrAtRandomByTag()
+    public void PickupsPlayAtRandomByTagAndSpikesByNameButNotMuted()
     {
         Load();
-        MKAudioManager audio = MKSingletonMB<MKAudioManager>.Instance;
 
-        audio.PlaySound("endLevelStar");
-        audio.PlaySound("nothing");
-        for (int i = 0; i < 40; i++)
+        // Both sounds of the tag come up in 20 pickups, but for a chance of 1 in 2^19.
+        for (int i = 0; i < 20; i++)
         {
-            audio.PlaySound("starPickup01");
+            Play("tap 540 1500", "touch Star1", "press Restart");
         }
-
-        Assert.Contains("endLevelStar at volume 0.80", Output);
-        Assert.DoesNotContain("nothing", Output);
         Assert.Contains("starPickupA at volume 0.80", Output);
         Assert.Contains("starPickupB at volume 0.80", Output);
+        Play("tap 540 1500", "touch Star1", "touch Star2", "press Next", "tap 540 1000", "touch SpikeTrigger", "press Sound", "tap 540 1000", "touch SpikeSolid");
+
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Output, "CatSpike01 at volume 0.80"));
     }
 }

@@ -66,42 +66,35 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void DesignerButtonsOfLevels()
+    public void DesignerButtonsAndThemeFromTheInspector()
     {
         Load();
-        Levels levels = Find<Levels>("Levels");
-        HelpLevel levelThreeHelp = levels.LevelsList[2].GetComponentInChildren<HelpLevel>(true);
-
-        levels.UnlockAllLevels();
-        Assert.Equal(3, Levels.GetLastLevelOpenedId());
-        levels.ClearPlayerPrefs();
-        Assert.Equal(0, Levels.GetLastLevelOpenedId());
-        levels.ShowAllHelp();
-        Assert.True(levelThreeHelp.gameObject.activeSelf);
-        levels.HideAllHelp();
-        Assert.False(levelThreeHelp.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void DesignerButtonsOfTheScreens()
-    {
-        Load();
-        GameState gameState = Find<GameState>("GameState");
+        HelpLevel levelThreeHelp = Find<Levels>("Levels").LevelsList[2].GetComponentInChildren<HelpLevel>(true);
         Canvas hud = Find<Canvas>("HUD");
         Transform background = Find("Background").transform;
 
-        gameState.ShowLevelSelect();
-        LevelSelectContent content = Find<LevelSelectContent>("Content");
-        content.CreateButtons();
-        Assert.Equal(3, content.transform.childCount);
-        gameState.ShowGame();
-        Assert.NotNull(Find("Star1"));
-
+        Play("inspect Levels UnlockAllLevels");
+        Assert.Equal(3, Levels.GetLastLevelOpenedId());
+        Play("inspect Levels ClearPlayerPrefs", "inspect Levels ShowAllHelp");
+        Assert.Equal(0, Levels.GetLastLevelOpenedId());
+        Assert.True(levelThreeHelp.gameObject.activeSelf);
+        Play("inspect Levels HideAllHelp", "inspect 1 Theme THEME_02");
+        Assert.False(levelThreeHelp.gameObject.activeSelf);
+        Assert.True(background.GetComponent<ThemeBase>().Theme02.activeSelf);
         hud.worldCamera = null;
-        hud.GetComponent<CanvasCameraSetter>().SetMainCamera();
-        Assert.Same(Camera.main, hud.worldCamera);
         background.localScale = Vector3.one;
-        background.GetComponent<FillSprite>().Fill();
+        Play("inspect HUD SetMainCamera", "inspect Background Fill", "inspect Levels NoSuchButton", "inspect Nobody Fill");
+        Assert.Same(Camera.main, hud.worldCamera);
         Assert.Equal(1.111f, background.localScale.x, 3);
+        Assert.Contains("no inspector button NoSuchButton on an active Levels", Output);
+        Assert.Contains("no inspector button Fill on an active Nobody", Output);
+
+        Play("inspect GameState ShowLevelSelect");
+        Transform content = Find("Content").transform;
+        Object.Destroy(content.GetChild(0).gameObject);
+        Play("inspect Content CreateButtons");
+        Assert.Equal(3, content.childCount);
+        Play("inspect GameState ShowGame");
+        Assert.NotNull(Find("Star1"));
     }
 }

@@ -2,6 +2,7 @@
 // audio, camera, canvas, gizmos, scriptable objects): plain data with the members the game's
 // scripts and their host use. AudioSource prints what it plays in place of a speaker.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -79,6 +80,14 @@ namespace UnityEngine
     {
         private readonly System.Collections.Generic.Dictionary<string, bool> m_Bools = new System.Collections.Generic.Dictionary<string, bool>();
 
+        /// <summary>
+        /// The controller's parameters: here, the bools set so far.
+        /// </summary>
+        public AnimatorControllerParameter[] parameters
+        {
+            get { return m_Bools.Keys.Select(x => new AnimatorControllerParameter { name = x }).ToArray(); }
+        }
+
         public bool GetBool(string i_Name)
         {
             return m_Bools.TryGetValue(i_Name, out bool value) && value;
@@ -88,6 +97,11 @@ namespace UnityEngine
         {
             m_Bools[i_Name] = i_Value;
         }
+    }
+
+    public class AnimatorControllerParameter
+    {
+        public string name;
     }
 
     public class ParticleSystem : Component
