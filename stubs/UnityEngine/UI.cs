@@ -71,6 +71,9 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
+    /// <summary>
+    /// Nothing places it: it keeps the namespace that a script's using names.
+    /// </summary>
     public class EventSystem : Behaviour
     {
     }
