@@ -170,6 +170,7 @@ public static class Commands
         Canvas canvas = i_Transform.GetComponent<Canvas>();
         Camera camera = i_Transform.GetComponent<Camera>();
         Collider2D collider = i_Transform.GetComponent<Collider2D>();
+        RectTransform rectTransform = i_Transform as RectTransform;
         Sprite sprite = image != null ? image.sprite : spriteRenderer != null ? spriteRenderer.sprite : null;
         float alpha = image != null ? image.color.a : spriteRenderer != null ? spriteRenderer.color.a : 1;
         float rotation = i_Transform.rotation.eulerAngles.z;
@@ -179,7 +180,8 @@ public static class Commands
         line += sprite != null ? " sprite " + sprite.name : "";
         line += alpha < 1 ? string.Format(" alpha {0:F2}", alpha) : "";
         line += scale.x != 1 || scale.y != 1 || scale.z != 1 ? " scale " + scale : "";
-        line += i_Transform is RectTransform rectTransform && rectTransform.sizeDelta.SqrMagnitude() != 0 ? " size " + rectTransform.sizeDelta : "";
+        line += rectTransform != null && rectTransform.sizeDelta.SqrMagnitude() != 0 ? " size " + rectTransform.sizeDelta : "";
+        line += rectTransform != null && rectTransform.anchorMin.SqrMagnitude() != 0 ? " anchor " + rectTransform.anchorMin : "";
         line += body != null ? " velocity " + body.velocity + " mass " + body.mass : "";
         line += body != null && body.sharedMaterial != null ? " material " + body.sharedMaterial.name : "";
         line += collider != null && !collider.enabled ? " collider off" : "";
