@@ -249,8 +249,12 @@ public class Levels : MonoBehaviour
 
     public void RestartLevel()
     {
-        // A restart reports the abandoned attempt as a fail.
-        Mediator.Instance.OnLevel_Fail(this.CurrentLevel.LevelData);
+        // A restart reports an attempt still in play as a fail. A won or failed attempt is
+        // already reported.
+        if (!m_GameState.GameOver)
+        {
+            Mediator.Instance.OnLevel_Fail(this.CurrentLevel.LevelData);
+        }
         this.Init();
     }
 
