@@ -90,8 +90,7 @@ public class GameState : MonoBehaviour
 
                 // Entering GAME always re-runs Init, which rebuilds the current level from
                 // scratch.
-                Levels levels = (Levels)FindObjectOfType(typeof(Levels));
-                levels.Init();
+                FindObjectOfType<Levels>().Init();
                 break;
             
             case State.LEVEL_SELECT:

@@ -47,8 +47,7 @@ public class Level : MonoBehaviour
 
     public void LevelComplete()
     {
-        Levels levels = (Levels)FindObjectOfType(typeof(Levels));
-        levels.LevelComplete();
+        FindObjectOfType<Levels>().LevelComplete();
     }
 
     public void ThemeChanged()
