@@ -27,8 +27,8 @@ public class Cookie : StarSkinBase
         // Each wait draws its own delay, so marks appear at varying intervals.
         yield return new WaitForSeconds(ThingMark.DelayToSpawn.Value);
 
-        var gameObject = Instantiate(ThingMark.ThingMarkPrefab, transform.position + ThingMark.DeltaPos, Quaternion.identity);
-        var fallowObject = gameObject.GetComponent<FallowObject>();
+        var thingMark = Instantiate(ThingMark.ThingMarkPrefab, transform.position + ThingMark.DeltaPos, Quaternion.identity);
+        var fallowObject = thingMark.GetComponent<FallowObject>();
         if (fallowObject != null)
         {
             // The mark follows this star and removes itself once the star is deactivated, for

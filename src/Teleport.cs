@@ -18,13 +18,13 @@ public class Teleport : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D collision)
     {
-        foreach (int i_id in IgnoreIds)
+        foreach (int ignoreId in IgnoreIds)
         {
-            if (i_id == collision.gameObject.GetInstanceID())
+            if (ignoreId == collision.gameObject.GetInstanceID())
             {
                 // The method returns right after Remove, so changing the list inside the foreach
                 // never gets to advance the enumerator.
-                IgnoreIds.Remove(i_id);
+                IgnoreIds.Remove(ignoreId);
                 return;
             }
         }
