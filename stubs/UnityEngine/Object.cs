@@ -80,16 +80,11 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object FindObjectOfType(Type i_Type)
-        {
             foreach (Component component in Host.ActiveComponents())
             {
-                if (i_Type.IsInstanceOfType(component))
+                if (component is T typed)
                 {
-                    return component;
+                    return typed;
                 }
             }
             return null;
